@@ -144,7 +144,7 @@ namespace UserModule_LIVECORE_GENERAL_PL_V3_00
         ushort [] MEM_OUT_NAME_VALIDITY;
         /// <summary>
         /// 1 lets the list toggles send commands. INIT_MODULE sets it to 1 only when the licence
-        /// input is low.
+        /// input is high.
         /// </summary>
         ushort MODULE_READY = 0;
         ushort REFRESH_ALL_COUNT = 0;
@@ -900,7 +900,7 @@ private void INIT_MODULE (  SplusExecutionContext __context__ )
     Functions.Delay (  (int) ( 100 ) ) ; 
     __context__.SourceCodeLine = 408;
     // When the licence input is high, the next module is chained through NEXT_MODULE_REFRESH_OS
-    // and MODULE_READY is set to 0. When it is low, MODULE_READY is set to 1.
+    // and MODULE_READY is set to 1. When it is low, MODULE_READY is set to 0.
     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( LICENCE_VALIDITY_FB  .Value == 1))  ) ) 
       { 
       __context__.SourceCodeLine = 410;
@@ -908,7 +908,7 @@ private void INIT_MODULE (  SplusExecutionContext __context__ )
       __context__.SourceCodeLine = 411;
       Functions.Pulse ( 1, NEXT_MODULE_REFRESH_OS ) ; 
       __context__.SourceCodeLine = 412;
-      MODULE_READY  = (ushort) ( 0 ) ; 
+      MODULE_READY  = (ushort) ( 1 ) ; 
       } 
     
     else 
@@ -916,7 +916,7 @@ private void INIT_MODULE (  SplusExecutionContext __context__ )
       __context__.SourceCodeLine = 416;
       MESSAGE_TXT[ 1] .UpdateValue ( "Module general initialized but licence is not valid"  ) ; 
       __context__.SourceCodeLine = 417;
-      MODULE_READY  = (ushort) ( 1 ) ; 
+      MODULE_READY  = (ushort) ( 0 ) ; 
       } 
     
     __context__.SourceCodeLine = 419;
