@@ -7,7 +7,7 @@ using UserModule_LIVECORE_GENERAL_PL_V3_00;
 /// The module as a SIMPL program joins it: created, initialized and started, its inputs driven
 /// by join, the unit's replies handed to FROM_LIVECORE and every output heard as it is set.
 /// </summary>
-class Rig
+public class Rig
 {
     public const uint REFRESH_ALL = 0, LICENCE_VALIDITY_FB = 1, TYPE_RQ_PB = 2, CMD_SET_VER_RQ_PB = 3,
         UPDATER_VER_RQ_PB = 4, CONTROLERS_COUNT_RQ_PB = 5, SHUTDOWN_PB = 6, SLEEP_PB = 7, REBOOT_PB = 8,
@@ -48,4 +48,5 @@ class Rig
     public string[] Digitals( uint join ) { return Heard( Module.m_DigitalOutputList[join] ); }
     public string[] Analogs( uint join ) { return Heard( Module.m_AnalogOutputList[join] ); }
     public string[] Sent { get { return Strings( TO_LIVECORE ); } }
+    public object LastSignal { get { lock( heard ) return heard.Last().Signal; } }
 }
