@@ -266,9 +266,9 @@ private void TRAITE_RX (  SplusExecutionContext __context__ )
     __context__.SourceCodeLine = 154;
     TRAITE_BUFFER_IN_PROGRESS  = (ushort) ( 1 ) ; 
     __context__.SourceCodeLine = 156;
-    // The loop ends when the buffer is empty. If a partial line has no CR LF yet, Remove returns
-    // nothing and the line waits for more data.
-    while ( Functions.TestForTrue  ( ( Functions.BoolToInt ( (Functions.Length( FROM_LIVECORE[1] ) > 0))  ) ) ) 
+    // The loop ends when no CR LF is left in the buffer. A partial line without CR LF stays and
+    // waits for more data.
+    while ( Functions.TestForTrue  ( ( Functions.Find( "\r\n" , FROM_LIVECORE[ 1 ] , 1 ))  ) ) 
       { 
       __context__.SourceCodeLine = 159;
       // STRING_TO_PARSE keeps the CR LF at its end. Branches that need the bare value drop the

@@ -165,7 +165,8 @@ public class JobTests
     public void ALineSplitOverTwoChunksIsParsedOnceItsEndArrives()
     {
         Rig rig = new Rig();
-        rig.Module.m_StringInputList[0].Append( "SPslu" );
+        // The first chunk's parse ends and leaves its partial line in the buffer.
+        Assert.True( System.Threading.Tasks.Task.Run( () => rig.Reply( "SPslu" ) ).Wait( 5000 ) );
         rig.Reply( "1\r\n" );
         Assert.Equal( new[] { "1" }, rig.Digitals( Rig.AUTO_SCREEN_LIST_FB ) );
     }
