@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>
@@ -162,11 +164,11 @@ public class JobTests
     }
 
     [Fact]
-    public void ALineSplitOverTwoChunksIsParsedOnceItsEndArrives()
+    public async Task ALineSplitOverTwoChunksIsParsedOnceItsEndArrives()
     {
         Rig rig = new Rig();
         // The first chunk's parse ends and leaves its partial line in the buffer.
-        Assert.True( System.Threading.Tasks.Task.Run( () => rig.Reply( "SPslu" ) ).Wait( 5000 ) );
+        await Task.Run( () => rig.Reply( "SPslu" ) ).WaitAsync( TimeSpan.FromSeconds( 5 ) );
         rig.Reply( "1\r\n" );
         Assert.Equal( new[] { "1" }, rig.Digitals( Rig.AUTO_SCREEN_LIST_FB ) );
     }
