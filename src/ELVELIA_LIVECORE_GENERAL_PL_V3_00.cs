@@ -762,7 +762,7 @@ private void TRAITE_RX (  SplusExecutionContext __context__ )
       } 
     
     __context__.SourceCodeLine = 349;
-    // Cleared once the buffer is empty, so later change events can parse again.
+    // Cleared once no whole line is left, so later change events can parse again.
     TRAITE_BUFFER_IN_PROGRESS  = (ushort) ( 0 ) ; 
     
     }
