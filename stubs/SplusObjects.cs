@@ -64,12 +64,7 @@ namespace Crestron.Logos.SplusObjects
                     Monitor.Wait( pendingLock );
         }
 
-        internal void Report( object signal, string value )
-        {
-            Action<object, string> listeners = OutputChanged;
-            if( listeners != null )
-                listeners( signal, value );
-        }
+        internal void Report( object signal, string value ) { OutputChanged?.Invoke( signal, value ); }
 
         internal void Start( Action work )
         {
