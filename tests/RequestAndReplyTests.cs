@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>
-/// The jobs that need no refresh, and the rules they rest on.
+/// The requests and replies that need no refresh, and the rules they rest on.
 /// </summary>
-public class JobTests
+public class RequestAndReplyTests
 {
     [Fact]
     public void StartLeavesLabelSlotsEmptyAndSetsTheBetaThresholdAt2To31()
